@@ -1,0 +1,89 @@
+using UnityEngine;
+using System.Collections;
+using CnControls;
+
+public class PlayerAttack : MonoBehaviour
+{
+
+    public AudioClip clipAttackOne;
+    private AudioSource audioWitch;
+    public int attackDamage;
+    double rangeAttack;
+    private Animator anim;
+    private EnemyHealth enemyHealth;
+    private GameObject[] enemys;
+    DataService db = new DataService("1.db");
+    // Use this for initialization
+    void Start()
+    {
+        DataService db = new DataService("1.db");
+        audioWitch = GetComponent<AudioSource>();
+        attackDamage = db.GetWeapon().Damage;
+        rangeAttack = 3.5;
+        anim = GetComponent<Animator>();
+    }
+
+    void BuscarEnemigos()
+    {
+
+        enemys = GameObject.FindGameObjectsWithTag("Enemy");
+
+    }
+
+    public void Attack()
+    {
+
+        StartCoroutine(SyncAtaque());
+
+    }
+
+    IEnumerator SyncAtaque()
+    {
+        BuscarEnemigos();
+        anim.SetTrigger("isAttackZone");
+
+        if (db.getSound())
+        {
+
+            PlaySoundAttack(clipAttackOne);
+        }
+        yield return new WaitForSeconds(0.5f);
+
+
+
+        for (int i = 0; i < enemys.Length; i++)
+        {
+            if (enemys[i] != null)
+            {
+
+
+                float distance = Vector3.Distance(enemys[i].transform.position, transform.position);
+
+                if (distance < rangeAttack)
+                {
+                    enemyHealth = enemys[i].GetComponent<EnemyHealth>();
+                    enemyHealth.RecibirDaño(attackDamage, false);
+                }
+
+            }
+
+        }
+
+
+        anim.SetBool("isRun", transform.position.x != 0 || transform.position.z != 0);
+
+    }
+
+    void PlaySoundAttack(AudioClip clipAttack)
+    {
+
+        audioWitch.clip = clipAttack;
+        audioWitch.Play();
+
+
+    }
+
+
+
+
+}
