@@ -21,7 +21,7 @@ public class SkinsManager : MonoBehaviour
 	//Selecciona la textura en función del ID guardado en la base de datos, usando el switch y la función insertTexture con los material que queremos
 	private void selectTexture(){
 		DataService db = new DataService("1.db");
-        Saha elegido = db.GetSaha();
+        Character elegido = db.GetSaha();
 		// Skin ids map to array slots 1 to 0, 3 to 1, 4 to 2, 5 to 3 and 6 to 4. Any other id
 		// keeps the default material.
 		switch(elegido.IdSkin){
@@ -46,7 +46,7 @@ public class SkinsManager : MonoBehaviour
     //Función para activar el arma del id elegido
     private void selectWeapon(){
         DataService db = new DataService("1.db");
-        Saha elegido = db.GetSaha();
+        Character elegido = db.GetSaha();
         // Only weapon ids 2, 8 and 10 are handled. Any other id leaves the weapons as the scene
         // has them.
         switch(elegido.IdWeapon){
