@@ -12,5 +12,12 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>The scene replaces the current one's objects before the next frame.</summary>
         public static void LoadScene(string sceneName) => EngineLoop.pendingScene = sceneName;
+
+        public static Scene GetActiveScene() => new Scene();
+    }
+
+    public struct Scene
+    {
+        public GameObject[] GetRootGameObjects() => EngineLoop.roots.ToArray();
     }
 }

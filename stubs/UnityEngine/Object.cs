@@ -67,6 +67,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         // Inactive children are searched too (EnemyManager.AllDead counts on it).
         public T[] GetComponentsInChildren<T>() => EngineLoop.Walk(this).SelectMany(g => g.components.OfType<T>()).ToArray();
@@ -146,6 +147,8 @@ namespace UnityEngine
 
         public Transform parent { get => m_Parent; set => SetParent(value); }
         public Transform root => m_Parent is null ? this : m_Parent.root;
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
 
         public Vector3 position
         {
