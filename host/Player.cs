@@ -84,7 +84,10 @@ public static class Player
                 lines.Add("[" + g.name + (button.interactable ? "" : ", off") + "] " + string.Join(" | ", labels) + (sprite != null ? " (" + sprite.name + ")" : ""));
             }
             else if (g.GetComponentInParent<Button>() == null)
+            {
                 lines.AddRange(g.GetComponents<Text>().Where(t => t.enabled).Select(t => g.name + ": " + t.text));
+                lines.AddRange(g.GetComponents<Slider>().Select(s => g.name + ": " + s.value + "/" + s.maxValue));
+            }
         }
         return string.Join("\n", lines);
     }

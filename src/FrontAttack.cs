@@ -85,7 +85,7 @@ public class FrontAttack : MonoBehaviour
             enemyHealth = enemy.GetComponent<EnemyHealth>();
 
 
-            enemyHealth.RecibirDaño(10, true);
+            enemyHealth.RecibirDaño(attackDamage, true);
 
         }
 
