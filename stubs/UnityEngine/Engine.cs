@@ -12,8 +12,10 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
+        public static double timeAsDouble { get; internal set; }
+        public static double unscaledTimeAsDouble { get; internal set; }
+        public static float time => (float)timeAsDouble;
+        public static float unscaledTime => (float)unscaledTimeAsDouble;
     }
 
     public static class Random

@@ -107,7 +107,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal float resumeAt;
+        internal double resumeAt;
     }
 
     public class MonoBehaviour : Behaviour
