@@ -92,7 +92,8 @@ public static partial class Scenes
 
         var gameOver = Obj("PanelGameOver", canvas, active: false);
         refs["panelGameOver"] = gameOver;
-        var continuar = Btn(gameOver, "bntContinuarVideo", "Continuar con vídeo", null);
+        // Over the game-over panel, not in it: the video hides the panel, then this button.
+        var continuar = Btn(canvas, "bntContinuarVideo", "Continuar con vídeo", null);
         continuar.image.enabled = false;
         continuar.interactable = false;
         refs["btnContinuar"] = continuar.gameObject;

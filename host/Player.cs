@@ -32,13 +32,16 @@ public static class Player
     public static bool Tap(string nameOrLabel)
     {
         var button = Scene().Select(g => g.GetComponent<Button>())
-            .LastOrDefault(b => b != null && b.enabled && (b.name == nameOrLabel ||
+            .LastOrDefault(b => Visible(b) && (b.name == nameOrLabel ||
                 b.GetComponentsInChildren<Text>().Any(t => t.enabled && t.gameObject.activeInHierarchy && t.text == nameOrLabel)));
         bool tapped = button != null && button.interactable;
         if (tapped) button.onClick.Invoke();
         Frames(1);
         return tapped;
     }
+
+    /// <summary>A button without its image shown can't be seen or tapped.</summary>
+    static bool Visible(Button b) => b != null && b.enabled && (b.image == null || b.image.enabled);
 
     public static void Move(float x, float y)
     {
@@ -77,7 +80,7 @@ public static class Player
         foreach (var g in Scene())
         {
             var button = g.GetComponent<Button>();
-            if (button != null && button.enabled)
+            if (Visible(button))
             {
                 var labels = button.GetComponentsInChildren<Text>().Where(t => t.enabled && t.gameObject.activeInHierarchy).Select(t => t.text);
                 var sprite = button.image?.sprite;

@@ -10,6 +10,13 @@ namespace UnityEngine.Events
     {
         internal readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void Invoke() => listeners.ToList().ForEach(listener => listener());
+        public void Invoke()
+        {
+            foreach (var listener in listeners.ToList())
+            {
+                try { listener(); }
+                catch (System.Exception e) { Debug.LogException(e); }
+            }
+        }
     }
 }

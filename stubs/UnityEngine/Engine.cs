@@ -29,6 +29,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
+        public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
     }
 
     public enum KeyCode { Escape }
