@@ -113,6 +113,15 @@ public class GameTests : GameTest
         ReachLevel(6);
         Assert.True(Db.GetLogroIsDone(17));
         Assert.Equal(Db.GetLogro(17).Name, Player.Text("nombreLogro"));
+
+        // Level 10: the ghost, and the witch moves to the second map.
+        ReachLevel(10);
+        Player.Wait(3);
+        Assert.Equal("Ghost(Clone)", Enemies.Last().name);
+        Assert.InRange(Enemies.Last().transform.position.x, 80, 120);
+        Assert.Equal(100, Bruja.transform.position.x, 3);
+        ReachLevel(11);
+        Assert.True(Db.GetLogroIsDone(18));
     }
 
     [Fact]
