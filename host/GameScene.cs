@@ -57,7 +57,7 @@ public static partial class Scenes
         fadeMap.CrossFadeAlpha(0, 0, false);
 
         var scripts = Obj("Scripts");
-        scripts.AddComponent<ControlMusicaGame>().musicaGame = Music(scripts);
+        scripts.AddComponent<ControlMusicaGame>().musicaGame = Music("Musica", scripts);
         Wire(scripts.AddComponent<ManagerLogrosInGame>(), refs);
         var nav = scripts.AddComponent<NavegacionEscenas>();
         nav.money = money;

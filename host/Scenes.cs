@@ -54,9 +54,9 @@ public static partial class Scenes
         camera.transform.rotation = Quaternion.Euler(90, 0, 0);
     }
 
-    static AudioSource Music(GameObject parent = null)
+    static AudioSource Music(string name, GameObject parent = null)
     {
-        var music = Obj("Musica", parent).AddComponent<AudioSource>();
+        var music = Obj(name, parent).AddComponent<AudioSource>();
         music.playOnAwake = true;
         return music;
     }
@@ -91,7 +91,7 @@ public static partial class Scenes
     static void MainEscena()
     {
         Camera(new Vector3(0, 10, 0));
-        Obj("MusicaFondoMain").AddComponent<AudioSource>().playOnAwake = true;
+        Music("MusicaFondoMain");
         var canvas = Obj("Canvas");
         Obj("FadeImage", canvas).AddComponent<Image>();
         Label(canvas, "lblRecord", "");
@@ -117,7 +117,7 @@ public static partial class Scenes
     {
         Camera(new Vector3(0, 10, 0));
         var scripts = Obj("Scripts");
-        scripts.AddComponent<ControlMusicaInventario>().musicaInventario = Music(scripts);
+        scripts.AddComponent<ControlMusicaInventario>().musicaInventario = Music("Musica", scripts);
         var nav = scripts.AddComponent<NavegacionEscenas>();
         var canvas = Obj("Canvas");
         var monedas = Label(canvas, "lblCantidadMonedas", "0");
@@ -196,7 +196,7 @@ public static partial class Scenes
     {
         Camera(new Vector3(0, 10, 0));
         var scripts = Obj("Scripts");
-        scripts.AddComponent<ControlMusicaLogros>().musicaLogros = Music(scripts);
+        scripts.AddComponent<ControlMusicaLogros>().musicaLogros = Music("Musica", scripts);
         var canvas = Obj("Canvas");
         var item = EngineLoop.Prefab("ItemLogro");
         var controller = item.AddComponent<ListItemControllerLogros>();
@@ -215,7 +215,7 @@ public static partial class Scenes
     {
         Camera(new Vector3(0, 10, 0));
         var scripts = Obj("Scripts");
-        scripts.AddComponent<ControlMusicaCreditos>().musicaCreditos = Music(scripts);
+        scripts.AddComponent<ControlMusicaCreditos>().musicaCreditos = Music("Musica", scripts);
         var canvas = Obj("Canvas");
         Label(canvas, "lblCreditos", "Créditos: diseño, programación, arte y música del equipo del juego");
         Btn(canvas, "btnVolver", "Volver", scripts.AddComponent<NavegacionEscenas>().creditosToMain);

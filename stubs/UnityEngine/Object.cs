@@ -20,15 +20,11 @@ namespace UnityEngine
             return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
 
         public static void Destroy(Object obj, float t = 0) => EngineLoop.Destroy(obj, t);
         public static GameObject Instantiate(GameObject original) => EngineLoop.Clone(original);
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-        {
-            var clone = EngineLoop.Clone(original, c => { c.transform.position = position; c.transform.rotation = rotation; });
-            return clone;
-        }
+            => EngineLoop.Clone(original, c => { c.transform.position = position; c.transform.rotation = rotation; });
     }
 
     public sealed class GameObject : Object
@@ -91,7 +87,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
