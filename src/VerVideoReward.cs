@@ -17,7 +17,7 @@ public class VerVideoReward : MonoBehaviour
     private void Awake()
     {
         // RewardBasedVideoAd.Instance is shared, so any other script that subscribes to it also
-        // receives these same events.
+        // receives these same events. OnDestroy takes these handlers off again.
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
         cargarVideoReward();
 
@@ -25,6 +25,12 @@ public class VerVideoReward : MonoBehaviour
         this.rewardBasedVideo.OnAdClosed += this.Cerrar;
 
 
+    }
+
+    private void OnDestroy()
+    {
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideo;
+        this.rewardBasedVideo.OnAdClosed -= this.Cerrar;
     }
 
     public void lanzarVideo()

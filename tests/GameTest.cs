@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using System.Reflection;
 using CnControls;
-using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
@@ -12,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts as a player would after installing: the bundled data, music and
-/// sound on, a fresh ad and store. One saved-progress folder serves the whole run, since some
+/// sound on, a fresh store. One saved-progress folder serves the whole run, since some
 /// scripts open their connection once.</summary>
 public abstract class GameTest
 {
@@ -41,8 +39,6 @@ public abstract class GameTest
         CnInputManager.SetAxis("Horizontal", 0);
         CnInputManager.SetAxis("Vertical", 0);
         StandInStore.SetPays(false);
-        foreach (var e in new[] { "OnAdRewarded", "OnAdClosed" })
-            typeof(RewardBasedVideoAd).GetField(e, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(RewardBasedVideoAd.Instance, null);
         UnityEngine.Random.InitState(1);
     }
 

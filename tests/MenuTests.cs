@@ -225,7 +225,12 @@ public class MenuTests : GameTest
     [Fact]
     public void J12_RewardedVideoPaysFiftyCoinsAndLoadsAgain()
     {
-        Load("ComprasInAppEscena");
+        Load("InventarioEscena");
+        for (int visit = 0; visit < 3; visit++)
+        {
+            Tap("Comprar monedas");
+            if (visit < 2) Tap("Volver");
+        }
         Tap("Ver vídeo");
         Assert.Equal(50, Db.GetCoins());
         Tap("Ver vídeo");
