@@ -226,11 +226,12 @@ public class MenuTests : GameTest
     public void J12_RewardedVideoPaysFiftyCoinsAndLoadsAgain()
     {
         Load("InventarioEscena");
-        for (int visit = 0; visit < 3; visit++)
+        for (int visit = 0; visit < 2; visit++)
         {
             Tap("Comprar monedas");
-            if (visit < 2) Tap("Volver");
+            Tap("Volver");
         }
+        Tap("Comprar monedas");
         Tap("Ver vídeo");
         Assert.Equal(50, Db.GetCoins());
         Tap("Ver vídeo");
