@@ -5,11 +5,12 @@ public class ControlMusicaInventario : MonoBehaviour
     public AudioSource musicaInventario;
     private bool musicaDisponible;
     private bool sonidoDisponible;
-    private DataService db = new DataService("1.db");
+    private DataService db;
 
     // Comprobar si la música está activada
     void Start()
     {
+        db = new DataService("1.db");
         musicaDisponible = db.getMusic();
         // The sound setting is stored but has no effect in this class. Only the music setting
         // matters.

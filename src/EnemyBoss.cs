@@ -62,6 +62,7 @@ public class EnemyBoss : MonoBehaviour
 
 	void Update ()
 	{
+		if (isDeadBoss) return;
 		bossMovement.SetDestination (player.position);
 
 		if (bossMovement.transform.position.x != 0.0f || bossMovement.transform.position.z != 0.0f) {
@@ -153,6 +154,7 @@ public class EnemyBoss : MonoBehaviour
 	}
 	IEnumerator Pegar(float distance){
 		yield return new WaitForSeconds(0.5f);
+		distance = Vector3.Distance (player.transform.position, transform.position);
 		if (distance <= 3.0f && playerHealth.health > 0 && health > 0) {
 			playerHealth.TakeDamage (attackDamage);
 		}

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class EnemyAttack : MonoBehaviour
 {
 	AudioSource audioEnemy;
-	DataService ds = new DataService("1.db");
+	DataService ds;
 	EnemyHealth enemyHealth;           
 	EnemyManager manager;            
 	float timeAttack;                  
@@ -18,6 +18,7 @@ public class EnemyAttack : MonoBehaviour
 
 
 	void Awake () {
+		ds = new DataService("1.db");
 		manager = GameObject.Find("EnemyManager").GetComponent<EnemyManager>();
 		player = GameObject.FindGameObjectWithTag ("Player");
 		audioEnemy = GetComponentInParent<AudioSource>();
@@ -68,11 +69,11 @@ public class EnemyAttack : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// The hit lands 0.5 s after the swing. The distance is the one measured at the swing, and only
-	/// the two health values are checked again.
+	/// The hit lands 0.5 s after the swing, if the player is still in reach and both still live.
 	/// </summary>
 	IEnumerator Pegar(float distance){
 		yield return new WaitForSeconds(0.5f);
+		distance = Vector3.Distance (player.transform.position, transform.position);
 		if (distance <= 2.2f && playerHealth.health > 0 && enemyHealth.health > 0) {
 			// Bosses are recognised only by these clone names. Any other name deals the ordinary
 			// damage.

@@ -12,11 +12,11 @@ public class FrontAttack : MonoBehaviour
     private EnemyHealth enemyHealth;
     private GameObject enemy;
     bool inRange;
-    DataService db = new DataService("1.db");
+    DataService db;
     // Use this for initialization
     void Start()
     {
-        DataService db = new DataService("1.db");
+        db = new DataService("1.db");
         attackDamage = (db.GetWeapon().Damage) * 2;
         audioWitch = GetComponentInParent<AudioSource>();
 
@@ -43,6 +43,7 @@ public class FrontAttack : MonoBehaviour
     }
     void OnTriggerExit(Collider other)
     {
+        if (other.gameObject != enemy) return;
         inRange = false;
         enemy = null;
 
@@ -89,7 +90,7 @@ public class FrontAttack : MonoBehaviour
 
         }
 
-        anim.SetBool("isRun", transform.position.x != 0 || transform.position.z != 0);
+        anim.SetBool("isRun", CnInputManager.GetAxis("Horizontal") != 0 || CnInputManager.GetAxis("Vertical") != 0);
 
     }
     void PlaySoundAttack(AudioClip clipAttack)

@@ -62,9 +62,8 @@ public class ManagerLogrosInGame : MonoBehaviour
         // calls change nothing.
         if(logro500monedas.Progress < 500){//Si el progreso no es el maximo
             logro500monedas.Progress += cantidad;//progreso en las monedas recogidas
-            // Completion needs an exact hit on 500. If cantidad is above 1 and jumps past, for
-            // example 498 + 5 = 503, the trophy does not fire here.
-            if(logro500monedas.Progress == 500 && !logro500monedas.Done){//Si alcanza el maximo
+            // Reaching or jumping past 500, for example 498 + 5 = 503, completes it.
+            if(logro500monedas.Progress >= 500 && !logro500monedas.Done){//Si alcanza el maximo
                 logro500monedas.Done = true;//hecho
                 db.SetLogroDone(5);//marcamos el hecho en la base de datos
                 ejecutarAnimacionLogro(logro500monedas);//ponemos el nombre del logro en panel animado y rachas en el color que toque
@@ -72,7 +71,7 @@ public class ManagerLogrosInGame : MonoBehaviour
         }
         if(logro4000monedas.Progress < 4000){//Si el progreso no es el maximo
             logro4000monedas.Progress += cantidad;//progreso en las monedas recogidas
-            if(logro4000monedas.Progress == 4000 && !logro4000monedas.Done){//Si alcanza el maximo
+            if(logro4000monedas.Progress >= 4000 && !logro4000monedas.Done){//Si alcanza el maximo
                 logro4000monedas.Done = true;//hecho
                 db.SetLogroDone(6);//marcamos el hecho en la base de datos
                 ejecutarAnimacionLogro(logro4000monedas);//ponemos el nombre del logro en panel animado y rachas en el color que toque
@@ -80,7 +79,7 @@ public class ManagerLogrosInGame : MonoBehaviour
         }
         if(logro10000monedas.Progress  < 10000){//Si el progreso no es el maximo
             logro10000monedas.Progress += cantidad;//progreso en las monedas recogidas
-            if(logro10000monedas.Progress == 10000 && !logro10000monedas.Done){//Si alcanza el maximo
+            if(logro10000monedas.Progress >= 10000 && !logro10000monedas.Done){//Si alcanza el maximo
                 logro10000monedas.Done = true;//hecho
                 db.SetLogroDone(7);//marcamos el hecho en la base de datos
                 ejecutarAnimacionLogro(logro10000monedas);//ponemos el nombre del logro en panel animado y rachas en el color que toque

@@ -12,14 +12,14 @@ public class PlayerAttack : MonoBehaviour
     private Animator anim;
     private EnemyHealth enemyHealth;
     private GameObject[] enemys;
-    DataService db = new DataService("1.db");
+    DataService db;
     // Use this for initialization
     void Start()
     {
-        DataService db = new DataService("1.db");
+        db = new DataService("1.db");
         audioWitch = GetComponent<AudioSource>();
         attackDamage = db.GetWeapon().Damage;
-        rangeAttack = 3.5;
+        rangeAttack = db.GetWeapon().Range;
         anim = GetComponent<Animator>();
     }
 
@@ -70,7 +70,7 @@ public class PlayerAttack : MonoBehaviour
         }
 
 
-        anim.SetBool("isRun", transform.position.x != 0 || transform.position.z != 0);
+        anim.SetBool("isRun", CnInputManager.GetAxis("Horizontal") != 0 || CnInputManager.GetAxis("Vertical") != 0);
 
     }
 

@@ -30,7 +30,7 @@ public class PlayerHealth : MonoBehaviour
 
     public bool isDead;
     bool damaged;
-    private DataService db = new DataService(versionBD.BD_VERSION);
+    private DataService db;
     private bool isView;
 
 
@@ -43,6 +43,7 @@ public class PlayerHealth : MonoBehaviour
 
     void Start()
     {
+        db = new DataService(versionBD.BD_VERSION);
         anim = GetComponent<Animator>();
         audioWitch = GetComponent<AudioSource>();
         playerMovement = GetComponent<PlayerController>();
@@ -137,12 +138,11 @@ public class PlayerHealth : MonoBehaviour
     {
         DataService db = new DataService(versionBD.BD_VERSION);
         Logro pointsLogro = db.GetLogro(12);
-        // Awarded only when progress already equals total on entry. Otherwise one unit is added,
-        // so the award comes on a later record.
-        if (pointsLogro.Progress == pointsLogro.Total && !pointsLogro.Done)
+        // Awarded when this record brings progress up to total. Otherwise one unit is added.
+        if (pointsLogro.Progress + 1 == pointsLogro.Total && !pointsLogro.Done)
         {
             pointsLogro.Done = true;
-            db.SetLogroDone(12);
+            db.UpdateLogro(12, pointsLogro.Total);
             textoLogro.text = pointsLogro.Name;
             // Tipe values 0 to 3 pick a sprite, so ImagenesLogros needs at least four entries. Any
             // other value keeps the previous sprite.

@@ -5,12 +5,13 @@ using UnityEngine.SceneManagement;
 public class SilenciarActivarMusica : MonoBehaviour {
 
 	private Sprite musicaSi,musicaNo, sonidosSi,sonidosNo;
-	private DataService db = new DataService("1.db");
+	private DataService db;
 	public Button btnMusica,btnSonidos;
 	private GameObject musicaMain;
 	private AudioSource audioSourceMain;
 	// Use this for initialization
 	void Start () {
+		db = new DataService("1.db");
 		musicaSi = Resources.Load<Sprite>("musicaSi");
 		musicaNo = Resources.Load<Sprite>("musicaNo");
 		sonidosSi = Resources.Load<Sprite>("sonidoSi");

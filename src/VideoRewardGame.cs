@@ -46,6 +46,14 @@ public class VideoRewardGame : MonoBehaviour
         
     }
 
+    // Takes this run's handlers off the shared video and releases its interstitial.
+    private void OnDestroy()
+    {
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleReward;
+        this.rewardBasedVideo.OnAdClosed -= this.Cerrar;
+        this.interstitial.Destroy();
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -147,6 +147,13 @@ public class GameTests : GameTest
         var boss = jefe.AddComponent<EnemyBoss>();
         boss.sliderPrefab = enemy.sliderPrefab;
         boss.gema = enemy.gema;
+        jefe.transform.position = new Vector3(0, 0, 2);
+        Player.Frames(1);
+        int before = Health.health;
+        Bruja.transform.position = new Vector3(30, 0, 0);
+        Player.Wait(0.6f);
+        Assert.Equal(before, Health.health);
+        Bruja.transform.position = Vector3.zero;
         jefe.transform.position = new Vector3(0, 0, 12);
         Player.Wait(3.5f);
         Assert.InRange(Health.health, 0, 98 - 7 - 7);
@@ -160,6 +167,7 @@ public class GameTests : GameTest
     [Fact]
     public void J16_AttacksKillEnemiesAndPayScoreMoneyAndKillTrophies()
     {
+        Db.UpdateLogro(6, 3999);
         LoadGame();
         var near = EnemyAt(2.5f, 0);
         Tap("btnAttack");
@@ -167,12 +175,15 @@ public class GameTests : GameTest
         Player.Wait(0.6f);
         Assert.True(near.health <= 0);
         Assert.Equal(("1", "2"), (Player.Text("Score"), Player.Text("Money")));
+        Assert.True(Db.GetLogroIsDone(6));
         Player.Wait(2.1f);
         Assert.True(near == null);
         Assert.True(Find<Button>("btnAttack").interactable);
 
+        // Another enemy leaving the front area leaves the target in it.
+        var far = EnemyAt(0, 1.2f);
         var front = EnemyAt(0, 1.2f);
-        var far = EnemyAt(0, 8);
+        far.transform.position = new Vector3(0, 0, 8);
         Player.Frames(1);
         Tap("btnFrontAttack");
         Player.Wait(0.4f);
@@ -231,6 +242,7 @@ public class GameTests : GameTest
     public void J19_DeathSavesCoinsAndRecordShowsGameOverAndCountsTrophies()
     {
         Db.UpdateCoins(10);
+        Db.UpdateLogro(12, 4);
         LoadGame();
         Find<Text>("Score").text = "30";
         Find<Text>("Money").text = "25";
@@ -244,7 +256,8 @@ public class GameTests : GameTest
         Assert.NotNull(GameObject.Find("PanelGameOver"));
         Assert.True(Bruja.GetComponent<PlayerController>().desactivate);
         Player.Wait(2.1f);
-        Assert.Equal(new double[] { 1, 1, 1, 1 }, new[] { 2, 3, 4, 12 }.Select(id => Db.GetLogro(id).Progress));
+        Assert.Equal(new double[] { 1, 1, 1, 5 }, new[] { 2, 3, 4, 12 }.Select(id => Db.GetLogro(id).Progress));
+        Assert.True(Db.GetLogroIsDone(12));
         Assert.False(Find<Image>("bntContinuarVideo").enabled);
         Tap("Menú principal");
         Assert.Equal("Tu Record: 30 ptos", Player.Text("lblRecord"));
@@ -254,6 +267,7 @@ public class GameTests : GameTest
     [Fact]
     public void J20_FromLevelFiveTheVideoRevivesOncePerRun()
     {
+        Load("ComprasInAppEscena");
         LoadGame();
         ReachLevel(5);
         Health.TakeDamage(100);
@@ -262,6 +276,7 @@ public class GameTests : GameTest
         Assert.Null(GameObject.Find("PanelGameOver"));
         Assert.Equal((50, false), (Health.health, Health.isDead));
         Assert.Equal(-6, Bruja.transform.position.x, 3);
+        Assert.Equal(int.Parse(Player.Text("Money")), Db.GetCoins());
         Assert.False(Bruja.GetComponent<PlayerController>().desactivate);
         Health.TakeDamage(100);
         Player.Frames(1);

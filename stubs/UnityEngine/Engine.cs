@@ -32,6 +32,11 @@ namespace UnityEngine
         public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
     }
 
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message) { }
+    }
+
     public enum KeyCode { Escape }
 
     public static class Input
@@ -46,8 +51,14 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         /// <summary>The build's folder, which holds assets/ and Resources/.</summary>
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/');
-        /// <summary>Where saved progress lives; the host and the tests point it at their folder.</summary>
-        public static string persistentDataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/');
+        static string m_PersistentDataPath = AppContext.BaseDirectory.TrimEnd('/');
+        /// <summary>Where saved progress lives; the host and the tests point it at their folder. As in
+        /// Unity, a script's constructor or field initializer may not read it.</summary>
+        public static string persistentDataPath
+        {
+            get => EngineLoop.constructing ? throw new UnityException("get_persistentDataPath is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.") : m_PersistentDataPath;
+            set => m_PersistentDataPath = value;
+        }
         public static event Action quitting;
         public static void Quit() => quitting?.Invoke();
     }

@@ -54,9 +54,10 @@ namespace UnityEngine
             if (value && inScene && !EngineLoop.loading) EngineLoop.Awaken(this);
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component
         {
-            var component = new T { gameObject = this };
+            var component = (T)EngineLoop.Make(typeof(T));
+            component.gameObject = this;
             components.Add(component);
             if (inScene && !EngineLoop.loading && activeInHierarchy) EngineLoop.Awaken(this);
             return component;
