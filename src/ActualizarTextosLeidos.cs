@@ -2,12 +2,10 @@ using UnityEngine;
 
 public class ActualizarTextosLeidos : MonoBehaviour
 {
-    private DataService db;
-
     //Botón para actualizar el campo leer a falso y continuar jugando
     public void actualizarTextosLeidos()
     {
-        db = new DataService("1.db");
+        DataService db = new DataService("1.db");
         // Clears the read flag through UpdateText(false), then lifts the pause that Time.timeScale
         // = 0 imposes.
         db.UpdateText(false);//alteramos los campos leer

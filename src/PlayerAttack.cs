@@ -18,8 +18,9 @@ public class PlayerAttack : MonoBehaviour
     {
         db = new DataService("1.db");
         audioWitch = GetComponent<AudioSource>();
-        attackDamage = db.GetWeapon().Damage;
-        rangeAttack = db.GetWeapon().Range;
+        Objeto arma = db.GetWeapon();
+        attackDamage = arma.Damage;
+        rangeAttack = arma.Range;
         anim = GetComponent<Animator>();
     }
 
