@@ -77,8 +77,11 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder) =>
-            listener.OnInitialized(new StandInStore(listener, builder), new StandInStore(listener, builder));
+        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+        {
+            var store = new StandInStore(listener, builder);
+            listener.OnInitialized(store, store);
+        }
     }
 
     /// <summary>The store's side: answers every purchase unpaid unless a test has set it to pay.</summary>
