@@ -147,9 +147,9 @@ public class DataService  {
 
     public Objeto GetSkin()
     {
-        var idw = GetSaha().IdSkin;
-        var weapon = _connection.Query<Objeto>("select * from Objeto where Id=?", idw)[0];
-        return weapon;
+        var idSkin = GetSaha().IdSkin;
+        var skin = _connection.Query<Objeto>("select * from Objeto where Id=?", idSkin)[0];
+        return skin;
     }
 
     public List<Objeto> GetAllObjects()
@@ -166,11 +166,11 @@ public class DataService  {
     public List<Objeto> GetNotOwnedObjects()
     {
         var not = _connection.Query<Objeto>("Select * from Objeto where Id not in (select IdObject from Has)");
-        foreach(Objeto object1 in not)
+        foreach(Objeto objeto in not)
         {
             // Owned is not read from a table column; it is set here from the query that produced
             // the row.
-            object1.Owned = false;
+            objeto.Owned = false;
         }
         return not;
     }
@@ -178,9 +178,9 @@ public class DataService  {
     public List<Objeto> GetOwnedObjects()
     {
         var owned = _connection.Query<Objeto>("Select * from Objeto where Id in (select IdObject from Has)");
-        foreach(Objeto object2 in owned)
+        foreach(Objeto objeto in owned)
         {
-            object2.Owned = true;
+            objeto.Owned = true;
         }
           return owned;
     }
@@ -191,15 +191,15 @@ public class DataService  {
         // Tipe 0 matches ObjectTipe.skin and Tipe 1 matches weapon, by enum order; reordering the
         // enum would change these queries.
         var owned_skins = _connection.Query<Objeto>("Select * from Objeto where Tipe=0 and Id in (select IdObject from Has)");
-        foreach(Objeto object3 in owned_skins)
+        foreach(Objeto objeto in owned_skins)
         {
-            object3.Owned = true;
+            objeto.Owned = true;
         }
 
         var notowned_skins = _connection.Query<Objeto>("Select * from Objeto where Tipe=0 and Id not in (select IdObject from Has)");
-        foreach(Objeto object4 in notowned_skins)
+        foreach(Objeto objeto in notowned_skins)
         {
-            object4.Owned = false;
+            objeto.Owned = false;
         }
 
         var skins = new List<Objeto>();
@@ -215,15 +215,15 @@ public class DataService  {
     {
 
         var owned_weapons = _connection.Query<Objeto>("Select * from Objeto where Tipe=1 and Id in (select IdObject from Has)");
-        foreach(Objeto object5 in owned_weapons)
+        foreach(Objeto objeto in owned_weapons)
         {
-            object5.Owned = true;
+            objeto.Owned = true;
         }
 
         var notowned_weapons = _connection.Query<Objeto>("Select * from Objeto where Tipe=1 and Id not in (select IdObject from Has)");
-        foreach(Objeto object6 in notowned_weapons)
+        foreach(Objeto objeto in notowned_weapons)
         {
-            object6.Owned = false;
+            objeto.Owned = false;
         }
 
         var weapons = new List<Objeto>();
@@ -302,8 +302,7 @@ public class DataService  {
     }
 
     public int countLogros(){
-        var logro = _connection.Table<Logro>().Where(x => x.Done == true).Count();
-        return logro;
+        return _connection.Table<Logro>().Where(x => x.Done == true).Count();
     }
 
     public void UpdateMusic(bool opcion)

@@ -28,11 +28,11 @@ public class EnemyBoss : MonoBehaviour
 	PlayerHealth playerHealth;  
 
 	float healthPanelOffset = 4.0f;
-	int coinsPerBoss=20;
+	int pointsPerBoss=20;
 	int moneyPerBoss = 30;
 	int maxHealth = 50;
 	float positionPlayerX;
-	float positinPlayerZ;
+	float positionPlayerZ;
 
 	void Start () 
 	{
@@ -120,9 +120,9 @@ public class EnemyBoss : MonoBehaviour
 	void AumentarPoints(){
 		// Both labels must hold plain integers or the parse throws. For example, score 120 and
 		// money 45 become 140 and 75.
-		int scoreboss = int.Parse(scoreUI.text);
+		int score = int.Parse(scoreUI.text);
 		int money = int.Parse (moneyUI.text);
-		int resultadoScore = scoreboss + coinsPerBoss;
+		int resultadoScore = score + pointsPerBoss;
 		int resultadoMoney = money + moneyPerBoss;
 		scoreUI.text = Convert.ToString (resultadoScore);
 		moneyUI.text = Convert.ToString (resultadoMoney);

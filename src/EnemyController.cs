@@ -6,7 +6,7 @@ public class EnemyController : MonoBehaviour
 	Transform player;                 
 	Animator anim;
 	float positionPlayerX;
-	float positinPlayerZ;
+	float positionPlayerZ;
 	NavMeshAgent enemy;
 
 	void Start () 

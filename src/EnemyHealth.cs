@@ -24,7 +24,7 @@ public class EnemyHealth : MonoBehaviour
     private EnemyManager manager;
 
 
-    private int coinsPerEnemy;
+    private int pointsPerEnemy;
     private int moneyPerEnemy;
 
     private Text scoreUI;
@@ -67,25 +67,25 @@ public class EnemyHealth : MonoBehaviour
         switch (name)
         {
             case "Spider(Clone)":
-                coinsPerEnemy = 1;
+                pointsPerEnemy = 1;
                 moneyPerEnemy = 2;
                 healthSlider.maxValue = dataService.GetSpider().Life;
                 health = manager.maxHealth;
                 break;
             case "Bat(Clone)":
-                coinsPerEnemy = 1;
+                pointsPerEnemy = 1;
                 moneyPerEnemy = 2;
                 healthSlider.maxValue = dataService.GetSpider().Life;
                 health = manager.maxHealth;
                 break;
             case "SpiderBoss(Clone)":
-                coinsPerEnemy = 10;
+                pointsPerEnemy = 10;
                 moneyPerEnemy = 25;
                 healthSlider.maxValue = 50;
                 health = 50;
                 break;
             case "Ghost(Clone)":
-                coinsPerEnemy = 20;
+                pointsPerEnemy = 20;
                 moneyPerEnemy = 45;
                 healthSlider.maxValue = 100;
                 health = 100;
@@ -180,16 +180,16 @@ public class EnemyHealth : MonoBehaviour
     {
         // Score and money are kept only as the text of these labels. If a label holds anything
         // other than an integer, int.Parse throws.
-        int currentValue = int.Parse(scoreUI.text);
+        int currentScore = int.Parse(scoreUI.text);
         int currentMoney = int.Parse(moneyUI.text);
 
-        int newVal = currentValue + coinsPerEnemy;
+        int newScore = currentScore + pointsPerEnemy;
         int newMoney = currentMoney + moneyPerEnemy;
 
         ManagerLogrosInGame.anhadirEnemigo();
         ManagerLogrosInGame.anhadirMoneda(moneyPerEnemy);
 
-        scoreUI.text = System.Convert.ToString(newVal);
+        scoreUI.text = System.Convert.ToString(newScore);
         moneyUI.text = System.Convert.ToString(newMoney);
     }
 

@@ -105,21 +105,21 @@ public class ListControllerAtuendo : MonoBehaviour
 
         // Achievements 9 and 10 are unlocked once their progress exactly equals their total.
         // Progress above the total never unlocks them.
-        Logro logroMonedas = ds.GetLogro(9);
+        Logro logroAtuendos = ds.GetLogro(9);
 
-        Logro logroPartidas = ds.GetLogro(10);
+        Logro logroArmas = ds.GetLogro(10);
         
 
-        if (!logroMonedas.Done && logroMonedas.Progress == logroMonedas.Total )
+        if (!logroAtuendos.Done && logroAtuendos.Progress == logroAtuendos.Total )
         {
             // Both the in-memory copy and the database are marked done, so the pop-up will not
             // show again on a later visit.
-            logroMonedas.Done = true;
+            logroAtuendos.Done = true;
             ds.SetLogroDone(9);
-            textoLogro.text = logroMonedas.Name;
+            textoLogro.text = logroAtuendos.Name;
             // Tipe is used as an index into ImagenesLogros, so that array needs at least 4
             // sprites. A Tipe outside 0 to 3 keeps whatever image was there before.
-            switch (logroMonedas.Tipe)
+            switch (logroAtuendos.Tipe)
             {
                 case 0:
                     imgLogro.sprite = ImagenesLogros[0];
@@ -144,12 +144,12 @@ public class ListControllerAtuendo : MonoBehaviour
 
         // This check runs after the one above, so if both unlock, this achievement's name is the
         // one left on the panel.
-        if (!logroPartidas.Done && logroPartidas.Progress == logroPartidas.Total)
+        if (!logroArmas.Done && logroArmas.Progress == logroArmas.Total)
         {
-            logroPartidas.Done = true;
+            logroArmas.Done = true;
             ds.SetLogroDone(10);
-            textoLogro.text = logroPartidas.Name;
-            switch (logroPartidas.Tipe)
+            textoLogro.text = logroArmas.Name;
+            switch (logroArmas.Tipe)
             {
                 case 0:
                     imgLogro.sprite = ImagenesLogros[0];

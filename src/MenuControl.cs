@@ -5,14 +5,14 @@ public class MenuControl : MonoBehaviour
     //Animación para la salida del menú de la escena Inventario
     public void activar()
     {
-        Animator LevelPanel = GetComponent<Animator>();
+        Animator animacionMenu = GetComponent<Animator>();
         // The animator's isEnable parameter decides which way the panel slides.
-        LevelPanel.SetBool("isEnable", true);
+        animacionMenu.SetBool("isEnable", true);
     }
     //Animación para la entrada del menú de la escena Inventario
     public void desactivar()
     {
-        Animator LevelPanel = GetComponent<Animator>();
-        LevelPanel.SetBool("isEnable", false);
+        Animator animacionMenu = GetComponent<Animator>();
+        animacionMenu.SetBool("isEnable", false);
     }
 }

@@ -10,10 +10,10 @@ public class ObtenerMonedas : MonoBehaviour
 
     void Start()
     {
-        obtenerPuntuacionesBD();
+        obtenerMonedasBD();
     }
 
-    public void obtenerPuntuacionesBD()
+    public void obtenerMonedasBD()
     {
         DataService db = new DataService("1.db");
         //Cogemos el objeto del lblCantidadMonedas que tenemos en la escena de Main.

@@ -20,7 +20,7 @@ public class VideoRewardGame : MonoBehaviour
 
     public RewardBasedVideoAd rewardBasedVideo;
 
-    private AdRequest request2;
+    private AdRequest requestReward;
 
     void Start()
     {
@@ -104,9 +104,9 @@ public class VideoRewardGame : MonoBehaviour
     {
         string unitIdReward = "YOUR_GAME_REWARDED_AD_UNIT_ID";
 
-        this.request2 = new AdRequest.Builder().Build();
+        this.requestReward = new AdRequest.Builder().Build();
 
-        this.rewardBasedVideo.LoadAd(this.request2, unitIdReward);
+        this.rewardBasedVideo.LoadAd(this.requestReward, unitIdReward);
     }
 
     void Cerrar(System.Object sender, EventArgs e)
