@@ -31,8 +31,6 @@ public class BonusManager : MonoBehaviour
     private void AumentarGemas(){
         // The on-screen text is the only gem counter, so it must always hold a whole number or
         // int.Parse throws.
-        int gemasLocal = int.Parse(gemaUI.text);
-        int gemasUI = gemasLocal +1;
-        this.gemaUI.text = gemasUI.ToString();
+        gemaUI.text = (int.Parse(gemaUI.text) + 1).ToString();
     }
 }

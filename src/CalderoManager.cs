@@ -60,8 +60,8 @@ public class CalderoManager : MonoBehaviour
                         break;
                 }
                 StartCoroutine(FadeIn(descripcion, true));
-                // Takes away a fixed 20 whatever maxGemas holds. For example, 27 gems leave 7.
-                int gemas = (valoresDisponibles - 20);
+                // Takes away the cost. For example, 27 gems leave 7.
+                int gemas = valoresDisponibles - maxGemas;
                 gemasUI.text = gemas.ToString();
             }
             else

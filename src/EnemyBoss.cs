@@ -78,7 +78,7 @@ public class EnemyBoss : MonoBehaviour
 		if (healthSlider.value > 0) {
 			worldPos = new Vector3 (transform.position.x, transform.position.y + healthPanelOffset, transform.position.z);
 			screenPos = Camera.main.WorldToScreenPoint (worldPos);
-			healthPanel.transform.position = new Vector3 (screenPos.x, screenPos.y, screenPos.z);
+			healthPanel.transform.position = screenPos;
 		}
 
 		if (timeAttack > 0) {
@@ -105,7 +105,7 @@ public class EnemyBoss : MonoBehaviour
 	void Dead(){
 		isDeadBoss = true;
 		anim.SetBool ("isDieEnemy", true);
-		Destroy (healthPanel.gameObject);
+		Destroy (healthPanel);
 		AumentarPoints ();
 		StartCoroutine (Desaparecer ());
 	}

@@ -109,7 +109,7 @@ public class EnemyHealth : MonoBehaviour
             // screen coordinates.
             worldPos = new Vector3(transform.position.x, transform.position.y + healthPanelOffset, transform.position.z);
             screenPos = Camera.main.WorldToScreenPoint(worldPos);
-            healthPanel.transform.position = new Vector3(screenPos.x, screenPos.y, screenPos.z);
+            healthPanel.transform.position = screenPos;
         }
         
     }
@@ -153,7 +153,7 @@ public class EnemyHealth : MonoBehaviour
         anim.SetBool("isDieEnemy", true);
         // The health bar belongs to the Canvas, not to the enemy, so it has to be destroyed here
         // on its own.
-        Destroy(healthPanel.gameObject);
+        Destroy(healthPanel);
 
         enemyMovement.enabled = false;
         enemyAttack.enabled = false;

@@ -110,7 +110,7 @@ public class EnemyManager : MonoBehaviour
             //Destruimos el libro si no ha sido recogido
             if (libro != null)
             {
-                Destroy(libro.gameObject);
+                Destroy(libro);
             }
             NextLevel();
             // Runs after NextLevel so the checks use the new level number.
@@ -139,7 +139,7 @@ public class EnemyManager : MonoBehaviour
     {
         // Counts the components including those on inactive children, so an enemy must lose its
         // EnemyController or be destroyed to count as dead.
-        return contenedorEnemigosGO.GetComponentsInChildren<EnemyController>().Length == 0 ? true : false;
+        return contenedorEnemigosGO.GetComponentsInChildren<EnemyController>().Length == 0;
     }
 
     //Cuando aumenta de nivel se actualizan los datos

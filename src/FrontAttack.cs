@@ -17,7 +17,7 @@ public class FrontAttack : MonoBehaviour
     void Start()
     {
         db = new DataService("1.db");
-        attackDamage = (db.GetWeapon().Damage) * 2;
+        attackDamage = db.GetWeapon().Damage * 2;
         audioWitch = GetComponentInParent<AudioSource>();
 
         anim = GetComponentInParent<Animator>();

@@ -46,7 +46,7 @@ public class ListControllerArma : MonoBehaviour
             // Weapon id 9 is never listed.
             if (item.Id != 9)
             {
-                GameObject newItem = Instantiate(ListItemPrefab) as GameObject;
+                GameObject newItem = Instantiate(ListItemPrefab);
                 // The list item prefab has to carry a ListItemControllerAtuendo component, or
                 // controller is null and the lines below throw.
                 ListItemControllerAtuendo controller = newItem.GetComponent<ListItemControllerAtuendo>();

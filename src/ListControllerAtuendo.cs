@@ -48,7 +48,7 @@ public class ListControllerAtuendo : MonoBehaviour
             // Outfit id 7 is never listed.
             if (item.Id != 7)
             {
-                GameObject newItem = Instantiate(ListItemPrefab) as GameObject;
+                GameObject newItem = Instantiate(ListItemPrefab);
                 ListItemControllerAtuendo controller = newItem.GetComponent<ListItemControllerAtuendo>();
 
                 // Ids 1 and 3 through 6 get their own render. Any other id keeps the sprite from
@@ -56,19 +56,19 @@ public class ListControllerAtuendo : MonoBehaviour
                 switch (item.Id)
                 {
                     case 1:
-                        controller.icono.sprite = Resources.Load<Sprite>("Renders/" + "Skin_Bosque");
+                        controller.icono.sprite = Resources.Load<Sprite>("Renders/Skin_Bosque");
                         break;
                     case 3:
-                        controller.icono.sprite = Resources.Load<Sprite>("Renders/" + "Skin_Fuego");
+                        controller.icono.sprite = Resources.Load<Sprite>("Renders/Skin_Fuego");
                         break;
                     case 4:
-                        controller.icono.sprite = Resources.Load<Sprite>("Renders/" + "Skin_Pureza");
+                        controller.icono.sprite = Resources.Load<Sprite>("Renders/Skin_Pureza");
                         break;
                     case 5:
-                        controller.icono.sprite = Resources.Load<Sprite>("Renders/" + "Skin_Agua");
+                        controller.icono.sprite = Resources.Load<Sprite>("Renders/Skin_Agua");
                         break;
                     case 6:
-                        controller.icono.sprite = Resources.Load<Sprite>("Renders/" + "Skin_Maid");
+                        controller.icono.sprite = Resources.Load<Sprite>("Renders/Skin_Maid");
                         break;
                 }
                 controller.nombre.text = item.Name;

@@ -35,7 +35,7 @@ public class ListControllerLogros : MonoBehaviour
 
         foreach (Logro item in Logros)
         {
-            GameObject newItem = Instantiate(ListItemPrefab) as GameObject;
+            GameObject newItem = Instantiate(ListItemPrefab);
 
             ListItemControllerLogros controller = newItem.GetComponent<ListItemControllerLogros>();
 

@@ -36,7 +36,7 @@ public class Power : MonoBehaviour
             DataService ds = new DataService("1.db");
             // Sets health to the maximum no matter how much was lost.
             playerHealth.health = playerHealth.maxHealth;
-            playerHealth.healthSlider.value = (float)playerHealth.health;
+            playerHealth.healthSlider.value = playerHealth.health;
             
             //Comprobamos Logros recogidos
             if(ds.GetLogro(13).Progress<20){

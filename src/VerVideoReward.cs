@@ -62,9 +62,6 @@ public class VerVideoReward : MonoBehaviour
     }
     public void HandleRewardBasedVideo(object sender, Reward args)
     {
-        string type = args.Type;
-        int amount = 20;
-
         Debug.Log("dentro listener");
 
         DataService dataService = new DataService("1.db");
